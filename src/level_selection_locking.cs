@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class level_selection_locking : MonoBehaviour {
+
+	private int levels_unlocked =1;
+	public GameObject[] unlocked_levels;
+	public GameObject[] locked_levels;
+	private int mission_selected;
+	void OnEnable(){
+		levels_unlocked = PlayerPrefs.GetInt ("levels_unlocked");
+		mission_selected=1 ;
+		int level_temp = levels_unlocked;
+		int mission_l = mission_sel_locking.levels_in_mission;
+		mission_l=20;
+		// Index 0 is never used, so both arrays need at least 21 entries.
+		for (int i = 1; i <=mission_l; i++) {
+			if(i<=level_temp){
+				unlocked_levels[i].SetActive(true);
+				// Only the highest unlocked level gets the unlocked animation.
+				unlocked_levels[levels_unlocked].GetComponentInChildren<Animator>().SetBool("unlocked",true);
+			}
+			else{
+				unlocked_levels[i].SetActive(false);
+			}
+			if(i>level_temp){
+				locked_levels[i].SetActive(true);
+			}
+			else{
+				locked_levels[i].SetActive(false);
+			}
+		}
+        Camera.main.SendMessage("Click");
+
+
+	}
+}
