@@ -1,0 +1,2 @@
+// modes of the level: playing, or paused with enemies still
+public enum GameMode {GAMEPLAY,PAUSE};
