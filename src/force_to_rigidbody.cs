@@ -21,16 +21,16 @@ public class force_to_rigidbody : MonoBehaviour {
 		GetComponent<Rigidbody>().AddRelativeForce(force*Vector3.left);
 
 		// make kinematics
-		Invoke("make_kinematics",2.5f);
+		StartCoroutine("make_kinematics");
 
 	}
 
 	/// <summary>
-	/// Invoke cannot start a coroutine, so this delayed freeze may never run. If it does run, it
-	/// fires 2.5 plus 1.5 seconds after Start.
+	/// Started as a coroutine from Start, so the body freezes 2.5 plus 1.5 seconds after Start.
 	/// </summary>
 	IEnumerator make_kinematics(){
 
+		yield return new WaitForSeconds (2.5f);
 		yield return new WaitForSeconds (1.5f);
 		GetComponent<Rigidbody>().isKinematic = true;
 

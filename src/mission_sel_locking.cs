@@ -18,7 +18,7 @@ public class mission_sel_locking : MonoBehaviour {
 		int mission_no=levels_unlocked / levels_in_mission ;
 		
 		total_misison = missions.Length - 1;
-		current_mission = mission_no;
+		current_mission = 0;
 		// Browsing always starts at the first mission, not the current one.
 		for (int i = 0; i < missions.Length; i++) {
 			if(i==0){

@@ -22,7 +22,7 @@ public class on_barrel_explode : MonoBehaviour {
 	float health = 1500;
 
 	/// <summary>
-	/// Buildings take ten 100-point hits from 1500 health before they blow. Barrels blow on the
+	/// Buildings take fifteen 100-point hits from 1500 health before they blow. Barrels blow on the
 	/// first hit.
 	/// </summary>
 	void Start () {
