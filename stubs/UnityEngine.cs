@@ -14,7 +14,7 @@ namespace UnityEngine {
 	public class Object {
 
 		// name of the object
-		public string name;
+		public virtual string name { get; set; }
 
 		// true once a destroy has taken effect
 		internal virtual bool dead => false;
@@ -246,6 +246,9 @@ namespace UnityEngine {
 
 		// that object's transform
 		public Transform transform => game_object.transform;
+
+		// that object's name
+		public override string name { get => game_object.name; set => game_object.name = value; }
 
 		// that object's tag
 		public string tag { get => game_object.tag; set => game_object.tag = value; }

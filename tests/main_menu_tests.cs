@@ -63,4 +63,159 @@ public class main_menu_tests : scene_test {
 
 	}
 
+	[Fact]
+	public void start_opens_the_level_selection_once_when_asked(){
+
+		// the weapon selection asked for, then the menu starts
+		GameManager1.make_weapon_selection = true;
+		main_menu_1 started = menu();
+		SceneManager.Step(1);
+
+		// level selection open, the request used up
+		Assert.True(started.level_selection_panel.activeSelf);
+		Assert.False(started.main_menu_panel.activeSelf);
+		Assert.False(GameManager1.make_weapon_selection);
+
+	}
+
+	[Fact]
+	public void buttons_move_between_panels_and_the_rate_us_answer_is_saved(){
+
+		// a started menu
+		main_menu_1 buttons = menu();
+		SceneManager.Step(1);
+
+		// play and back, settings and back
+		buttons.play_btn_presssed();
+		Assert.True(buttons.level_selection_panel.activeSelf && !buttons.main_menu_panel.activeSelf && !buttons.anim[0].activeSelf);
+		buttons.back_of_level_selection_pressed();
+		Assert.True(buttons.main_menu_panel.activeSelf && !buttons.level_selection_panel.activeSelf);
+		buttons.setting_btn_pressed();
+		Assert.True(buttons.setting_menu_panel.activeSelf && !buttons.main_menu_panel.activeSelf);
+		buttons.back_of_setting_pressed();
+		Assert.True(buttons.main_menu_panel.activeSelf && !buttons.setting_menu_panel.activeSelf);
+
+		// level 3 opens the weapon selection
+		buttons.level_btn_pressed(3);
+		Assert.Equal(3, GameManager.level_no);
+		Assert.True(buttons.Weapon_Selection.activeSelf && !buttons.level_selection_panel.activeSelf);
+		Assert.Equal(5, camera.count("Click"));
+
+		// each of exit, exit_rate and show_pop_up opens the rate-us panel
+		foreach (System.Action open in new System.Action[] { buttons.exit, buttons.exit_rate, buttons.show_pop_up }) {
+			buttons.rate_us_panel.SetActive(false);
+			open();
+			Assert.True(buttons.rate_us_panel.activeSelf);
+		}
+
+		// store opens, nec closes
+		buttons.store_open();
+		buttons.nec_close();
+		Assert.True(buttons.store_penel_play.activeSelf && !buttons.nec_panel.activeSelf);
+
+		// any answer but 1 or 0 does nothing
+		buttons.rate_us_panel.SetActive(false);
+		buttons.yes_or_no(2);
+		Assert.True(buttons.want_to_rate.activeSelf && !buttons.rate_us_panel.activeSelf);
+
+		// yes: popup and 1 saved
+		buttons.yes_or_no(1);
+		Assert.True(buttons.rate_us_panel.activeSelf && !buttons.want_to_rate.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("yes_no_rate_us"));
+		Assert.False(Application.quit_called);
+
+		// no: 0 saved and quit
+		buttons.yes_or_no(0);
+		Assert.Equal(0, PlayerPrefs.GetInt("yes_no_rate_us"));
+		Assert.True(Application.quit_called);
+
+		// quit
+		Application.quit_called = false;
+		buttons.quit();
+		Assert.True(Application.quit_called);
+
+	}
+
+	[Fact]
+	public void music_and_sound_buttons_save_the_mute_state(){
+
+		// a started menu
+		main_menu_1 buttons = menu();
+		SceneManager.Step(1);
+
+		// off saves "yes" (muted)
+		buttons.music_clicked_off(null);
+		buttons.sound_clicked_off(null);
+		Assert.Equal(("yes", "yes", true, true), (PlayerPrefs.GetString("Music"), PlayerPrefs.GetString("Sound"), GameManager1.isMusicMute, GameManager1.isSoundMute));
+
+		// on saves "no"
+		buttons.music_clicked_on(null);
+		buttons.sound_clicked_on(null);
+		Assert.Equal(("no", "no", false, false), (PlayerPrefs.GetString("Music"), PlayerPrefs.GetString("Sound"), GameManager1.isMusicMute, GameManager1.isSoundMute));
+
+	}
+
+	// a links object for that store, awake
+	static void store_links(links.game_for store){
+
+		// built inactive so the store is set before Awake
+		GameObject made = prefab("links");
+		made.AddComponent<links>().plate_form = store;
+		made.SetActive(true);
+
+	}
+
+	[Fact]
+	public void links_out_open_the_store_pages_and_remove_ads_finds_a_late_ads_object(){
+
+		// android links, a share object and a started menu
+		store_links(links.game_for.android);
+		make("share").AddComponent<Share>();
+		main_menu_1 buttons = menu();
+		SceneManager.Step(1);
+
+		// rate us: saved and opened
+		buttons.rate_us_btn_pressed();
+		Assert.Equal(1, PlayerPrefs.GetInt("rate_us_pressed"));
+		Assert.Equal("https://play.google.com/store/apps/details?id=com.example.gameone", Application.last_url);
+
+		// the share shares the store link
+		Application.last_url = null;
+		buttons.share_game();
+		Assert.Equal("https://play.google.com/store/apps/details?id=com.example.gameone", Application.last_url);
+
+		// more games, both buttons, and privacy
+		buttons.more_game_pressed();
+		Assert.Equal("https://play.google.com/store/apps/developer?id=Example+Studio", Application.last_url);
+		Application.last_url = null;
+		buttons.open_more_games1();
+		Assert.Equal("https://play.google.com/store/apps/developer?id=Example+Studio", Application.last_url);
+		buttons.privacy();
+		Assert.Equal("https://studio.example/", Application.last_url);
+
+		// the ads object appears after Start
+		probe ads = listen("ads_obj");
+		buttons.remove_adds();
+		Assert.Equal(new[] { "buy_remove_ads" }, ads.got);
+
+	}
+
+	[Fact]
+	public void links_choose_the_store_and_the_app_store_on_iphone(){
+
+		// android
+		store_links(links.game_for.android);
+		Assert.Equal(("https://play.google.com/store/apps/details?id=com.example.gameone", "https://play.google.com/store/apps/developer?id=Example+Studio"), (links.rate_us_link, links.more_games_link));
+
+		// amazon keeps the earlier more_games_link1
+		store_links(links.game_for.amazon);
+		Assert.Equal(("amzn://apps/android?p=com.example.gametwo", "amzn://apps/android?p=com.example.gametwo&showAll=1", "https://play.google.com/store/apps/developer?id=Example+Studio"), (links.rate_us_link, links.more_games_link, links.more_games_link1));
+
+		// iPhone: App Store links whatever the store
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		store_links(links.game_for.amazon);
+		Assert.Equal(("itms-apps://itunes.apple.com/app/idYOUR_IOS_APP_ID", "itms-apps://itunes.apple.com/app/idYOUR_IOS_APP_ID", "itms-apps://itunes.apple.com/app/idYOUR_IOS_APP_ID"), (links.rate_us_link, links.more_games_link, links.more_games_link1));
+
+	}
+
 }
