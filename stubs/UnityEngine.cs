@@ -572,7 +572,7 @@ namespace UnityEngine {
 	}
 
 	// screen orientations
-	public enum ScreenOrientation { Portrait, LandscapeLeft }
+	public enum ScreenOrientation { LandscapeLeft }
 
 	// the console
 	public static class Debug {
