@@ -2,6 +2,7 @@
 // frames at a fixed step and clears the scene between runs.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.SceneManagement {
 
@@ -51,9 +52,11 @@ namespace UnityEngine.SceneManagement {
 						behaviour.call("Start", null, out _);
 					}
 				}
+				// Update on each started behaviour still active
 				foreach (MonoBehaviour behaviour in behaviours()) {
 					if (behaviour.started && behaviour.gameObject.activeInHierarchy) behaviour.call("Update", null, out _);
 				}
+				// agents and bodies move
 				foreach (GameObject target in objects.ToArray()) {
 					if (target.activeInHierarchy) target.components.ForEach(component => component.engine_step());
 				}
@@ -65,6 +68,7 @@ namespace UnityEngine.SceneManagement {
 					if (wait.steps == null) wait.owner.call(wait.invoke_name, null, out _);
 					else resume(wait);
 				}
+				// the frame's destroys
 				while (doomed.Count > 0) {
 					GameObject target = doomed[0];
 					doomed.RemoveAt(0);
@@ -77,7 +81,7 @@ namespace UnityEngine.SceneManagement {
 		static List<MonoBehaviour> behaviours() {
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
 			foreach (GameObject target in objects.ToArray()) {
-				if (target.activeInHierarchy) found.AddRange(target.components.FindAll(component => component is MonoBehaviour).ConvertAll(component => (MonoBehaviour)component));
+				if (target.activeInHierarchy) found.AddRange(target.components.OfType<MonoBehaviour>());
 			}
 			return found;
 		}
