@@ -137,7 +137,7 @@ public class heli_controller_1 : MonoBehaviour {
 	void OnDestroy(){
 
 		// tut activation
-		if(PlayerPrefs.GetInt("tut",0)==5){
+		if(PlayerPrefs.GetInt("tut",0)==5 && GameObject.FindGameObjectWithTag("tutorial")!=null){
 			// complete tut
 			GameObject.FindGameObjectWithTag("tutorial").SendMessage("complete_tut");
 		}

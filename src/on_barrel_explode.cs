@@ -39,17 +39,16 @@ public class on_barrel_explode : MonoBehaviour {
 		// check is building
 		if(is_building && health <= 0){
 
-			// The coroutine is started once per prefab. Each run destroys this object, so only the
-			// first run does its work, a frame later.
+			// The debris spawns now; the soldiers are struck once, a frame later.
 			foreach(GameObject g in destroy_prefab){
 
 				// intantiate partiles
 				Instantiate(g,transform.position,transform.rotation);
 
-				// check target
-				StartCoroutine("check_and_strike");
-
 			}
+
+			// check target, once for all the debris
+			StartCoroutine("check_and_strike");
 
 		}else if(!is_building){
 
@@ -59,10 +58,10 @@ public class on_barrel_explode : MonoBehaviour {
 				// intantiate partiles
 				Instantiate(g,transform.position,Quaternion.Euler(-90,0,0));
 
-				// check target
-				StartCoroutine("check_and_strike");
-
 			}
+
+			// check target, once for all the debris
+			StartCoroutine("check_and_strike");
 
 		}
 
@@ -81,10 +80,10 @@ public class on_barrel_explode : MonoBehaviour {
 				// intantiate partiles
 				Instantiate(g,transform.position,transform.rotation);
 				
-				// check target
-				StartCoroutine("check_and_strike");
-				
 			}
+
+			// check target, once for all the debris
+			StartCoroutine("check_and_strike");
 			
 		}else if(!is_building){
 		
@@ -93,10 +92,10 @@ public class on_barrel_explode : MonoBehaviour {
 				// intantiate partiles
 				Instantiate(g,transform.position,Quaternion.Euler(-90,0,0));
 				
-				// check target
-				StartCoroutine("check_and_strike");
-				
 			}
+
+			// check target, once for all the debris
+			StartCoroutine("check_and_strike");
 			
 		}
 		

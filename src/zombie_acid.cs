@@ -205,7 +205,7 @@ public class zombie_acid : MonoBehaviour {
 	// make ht f
 	public void make_hit_false(){
 		// tell animator contorller to play hit
-		anim_controller.SetBool("hit", false);
+		anim_controller.SetBool("gethit", false);
 		
 	}
 	
@@ -223,6 +223,7 @@ public class zombie_acid : MonoBehaviour {
 			acids.SendMessage("method_making_me",gameObject);
 
 			// make damage
+			if(player_obj!=null)
 			player_obj.SendMessage("make_damage",5);
 
 		}

@@ -398,9 +398,9 @@ public class zombie_attacking : MonoBehaviour {
 						
 					}
 
-					// The walk branches can set agent speed, so freeze is reapplied to keep the
-					// zombie slowed.
-					if(is_freez_local_var){
+					// The walk branches that set agent speed have freeze reapplied to keep the
+					// zombie slowed; the one that keeps the frozen speed keeps the stored one too.
+					if(is_freez_local_var && multiple_version != 2){
 
 						// freez toe effect
 						freez_called();
@@ -413,8 +413,17 @@ public class zombie_attacking : MonoBehaviour {
 					// increment damage accordingly
 					if(!is_running && attacking){
 
-						// The attack continues once the hit reaction ends.
+						// The attack continues once the hit reaction ends, and its end is awaited again.
 						anim_controller.SetBool("hit_firing",false);
+
+						// waiting end state
+						waiting_end_state = true;
+
+						// waitfor anim start to true
+						wait_for_anim_start = true;
+
+						// track state
+						current_state_name = states[0];
 
 					}else if(is_running && !attacking){
 
@@ -502,8 +511,7 @@ public class zombie_attacking : MonoBehaviour {
 	// make player damage
 	public void make_player_damage(){
 
-		// Acid damage is added on top of the type damage below, but this path has no null check on
-		// player_obj.
+		// Acid damage is added on top of the type damage below.
 		if(is_acid){
 
 			// instatitate acid partcles
@@ -513,6 +521,7 @@ public class zombie_attacking : MonoBehaviour {
 			acids.SendMessage("method_making_me",gameObject);
 
 			// make damage
+			if(player_obj!=null)
 			player_obj.SendMessage("make_damage",10);
 
 		}

@@ -134,10 +134,10 @@ public class zombie_boss_throw : MonoBehaviour {
 						inc = 0;
 
 						// get distance with player and other shit
-						float distance_player =  Vector3.Distance(gameObject.transform.position, player_obj.transform.position);
+						float distance_player = player_obj != null ? Vector3.Distance(gameObject.transform.position, player_obj.transform.position) : max_explode_distance;
 						
-						// player_obj is used for the distance before this null check runs. Within
-						// 7 units the player takes 20 damage, within 15 units 10.
+						// With no player the distance is out of reach. Within 7 units the player takes 20
+						// damage, within 15 units 10.
 						if( distance_player < min_explode_distance && player_obj!=null ){
 
 							player_obj.SendMessage("make_damage",20);
@@ -172,7 +172,10 @@ public class zombie_boss_throw : MonoBehaviour {
 	// ground
 	void OnCollisionEnter(Collision col){
 
-		// On contact the grenade stops and explodes 2 seconds later.
+		// A boss throw flies on to its target and explodes there.
+		if(!is_player_gernade) return;
+
+		// On contact a player grenade stops and explodes 2 seconds later.
 		move = false;
 
 		Invoke("explode",2);

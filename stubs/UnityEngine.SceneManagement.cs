@@ -64,7 +64,7 @@ namespace UnityEngine.SceneManagement {
 				foreach (waiting wait in waits.ToArray()) {
 					if (wait.frame >= frame || wait.time > Time.time) continue;
 					waits.Remove(wait);
-					if (wait.owner.gameObject.destroy_pending) continue;
+					if (wait.owner.gameObject.is_destroyed) continue;
 					if (wait.steps == null) wait.owner.call(wait.invoke_name, null, out _);
 					else resume(wait);
 				}

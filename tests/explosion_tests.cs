@@ -37,11 +37,11 @@ public class explosion_tests : scene_test {
 		far = listen("enemy_soldier", 10);
 		music = listen("ingame_music");
 
-		// the barrel or building, turned, with its debris prefab
+		// the barrel or building, turned, with its two debris prefabs
 		on_barrel_explode made = make(is_building ? "building" : "barrel").AddComponent<on_barrel_explode>();
 		made.is_building = is_building;
 		made.transform.localEulerAngles = new Vector3(0, 30, 0);
-		made.destroy_prefab = new[] { prefab("debris") };
+		made.destroy_prefab = new[] { prefab("debris"), prefab("smoke") };
 		made.destroy_prefab[0].tag = "debris";
 		return made;
 
@@ -134,19 +134,21 @@ public class explosion_tests : scene_test {
 	}
 
 	[Fact]
-	public void a_boss_throw_explodes_on_arrival_hurting_the_player_by_distance_and_a_hit_explodes_it_later(){
+	public void a_boss_throw_flies_on_through_a_hit_and_explodes_on_arrival_hurting_the_player_by_distance(){
 
-		// boss throws landing 3, 10 and 20 from the player
+		// boss throws landing 3, 10 and 20 from the player, the first hitting something on the way
 		level();
 		zombie_boss_throw[] throws = { throw_at(3, false), throw_at(10, false), throw_at(20, false) };
 		foreach (zombie_boss_throw each in throws) each.gameObject.AddComponent<probe>();
-		SceneManager.Step(101);
+		SceneManager.Step(10);
+		throws[0].gameObject.SendMessage("OnCollisionEnter", new Collision());
+		SceneManager.Step(91);
 
 		// each blows itself up; the player takes 20 within 7, 10 within 15
 		Assert.All(throws, each => Assert.Equal(new[] { "explode_barrel" }, each.GetComponent<probe>().got));
 		Assert.Equal(new[] { "make_damage 20", "make_damage 10" }, player.got);
 
-		// a grenade that hits something stops and explodes 2 s later
+		// a player grenade that hits something stops and explodes 2 s later
 		make("gernade_pos", "gernade_pos", 10);
 		zombie_boss_throw grenade = throw_at(0, true);
 		SceneManager.Step(10);

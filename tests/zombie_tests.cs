@@ -145,6 +145,10 @@ public class zombie_tests : scene_test {
 		SceneManager.Step(2);
 		Assert.False(hit.anim_controller.GetBool("hit_firing"));
 
+		// and the attack that ends after it hurts the player
+		attack_clip(hit);
+		Assert.Equal(new[] { "make_damage 5" }, damage());
+
 	}
 
 	[Fact]
@@ -157,6 +161,13 @@ public class zombie_tests : scene_test {
 		store_item_controller.is_freez = true;
 		SceneManager.Step(1);
 		Assert.Equal((0.2f, 0.2f), (frozen.anim_controller.speed, frozen.GetComponent<NavMeshAgent>().speed));
+
+		// the walk ends on the variant that keeps the speed (walk_3 by this seed), still frozen
+		Random.InitState(5);
+		frozen.anim_controller.Play("idle");
+		SceneManager.Step(1);
+		Assert.True(frozen.anim_controller.GetBool("walk_3"));
+		Assert.Equal(0.2f, frozen.GetComponent<NavMeshAgent>().speed);
 
 		// restored
 		frozen.return_default_speed();
@@ -200,6 +211,12 @@ public class zombie_tests : scene_test {
 		Assert.Equal(new[] { "method_making_me acid_zombie" }, thrown.GetComponent<probe>().got);
 		SceneManager.Step(100);
 		Assert.Equal(new[] { "make_damage 5", "make_damage 5" }, player.got);
+
+		// a hit plays until make_hit_false ends it
+		spitter.play_hit_2();
+		Assert.True(spitter.anim_controller.GetBool("gethit"));
+		spitter.make_hit_false();
+		Assert.False(spitter.anim_controller.GetBool("gethit"));
 
 	}
 
