@@ -84,11 +84,11 @@ public class zombie_attacking : MonoBehaviour {
 	// determine is survival mode
 	bool is_survival_mode = false;
 
-	// previous_speed_animator
-	float previous_speed_animator;
+	// agent speed before the freeze
+	float previous_agent_speed;
 
-	// previous_speed_animation
-	float previous_speed_animation;
+	// animator speed before the freeze
+	float previous_animator_speed;
 
 	// is freez ,,, bvar just to remove  heavy load of if in update
 	bool is_freez_local_var;
@@ -587,10 +587,10 @@ public class zombie_attacking : MonoBehaviour {
 	public void freez_called(){
 
 		//  get the previous speed
-		previous_speed_animator = agent.speed;
+		previous_agent_speed = agent.speed;
 
 		// get the previous speed
-		previous_speed_animation = anim_controller.speed;
+		previous_animator_speed = anim_controller.speed;
 
 		// set animation speed
 		anim_controller.speed = 0.2f;
@@ -607,7 +607,7 @@ public class zombie_attacking : MonoBehaviour {
 		anim_controller.speed = 1f;
 
 		// restore agent speed
-		agent.speed = previous_speed_animator;
+		agent.speed = previous_agent_speed;
 
 		// set freez local ot wasle
 		is_freez_local_var = false;
