@@ -77,27 +77,27 @@ public class humvee_controller : MonoBehaviour {
 		agent = gameObject.GetComponent<NavMeshAgent>();
 
 		// set destination form its own position
-		int num;
+		int end_pos_number;
 
 		// A spawn id picks the matching end point so humvees do not collide. A missing id (-1) or
 		// one past the end point count picks an end point at random.
 		if(my_pos_id == -1 || my_pos_id >= max_end_pos){
 
 			// randomize end pos numbe ,r
-			num = Random.Range(0,max_end_pos);
+			end_pos_number = Random.Range(0,max_end_pos);
 
 		}else{
 
 			// record my pos id
-			num = my_pos_id;
+			end_pos_number = my_pos_id;
 
 		}
 
 		// set destination
-		agent.SetDestination(end_pos_script.trasn[num].position);
+		agent.SetDestination(end_pos_script.trasn[end_pos_number].position);
 
 		// set target point
-		target_point = end_pos_script.trasn[num].position;
+		target_point = end_pos_script.trasn[end_pos_number].position;
 
 		// set humvee a speed
 		agent.speed = Random.Range(7f,9f);
