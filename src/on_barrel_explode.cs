@@ -109,10 +109,10 @@ public class on_barrel_explode : MonoBehaviour {
 		yield return null;
 
 		// find gameobject with tag
-		GameObject[] player_obj = GameObject.FindGameObjectsWithTag("enemy_soldier");
+		GameObject[] enemy_objs = GameObject.FindGameObjectsWithTag("enemy_soldier");
 
 		// parse all enemy object
-		foreach(GameObject obj in player_obj){
+		foreach(GameObject obj in enemy_objs){
 
 			// check null
 			if(obj!=null){

@@ -199,11 +199,11 @@ public class zombie_boss_throw : MonoBehaviour {
 	public void destroy_all_enemies(){
 		
 		// find gameobject with tag
-		GameObject[] player_obj = GameObject.FindGameObjectsWithTag("enemy_soldier");
+		GameObject[] enemy_objs = GameObject.FindGameObjectsWithTag("enemy_soldier");
 		
 		// Any thrown grenade activates the store item when there are enemies at all, even if none
 		// are in range.
-		if(player_obj.Length>0){
+		if(enemy_objs.Length>0){
 
 			// check store item component is active
 			if(GameObject.FindGameObjectWithTag("store_item_controller")!=null){
@@ -213,7 +213,7 @@ public class zombie_boss_throw : MonoBehaviour {
 
 			}
 			// parse all enemy object
-			foreach(GameObject obj in player_obj){
+			foreach(GameObject obj in enemy_objs){
 				
 				// get distance
 				float distance = Vector3.Distance(transform.position,obj.transform.position);
