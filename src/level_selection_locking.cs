@@ -9,12 +9,9 @@ public class level_selection_locking : MonoBehaviour {
 	void OnEnable(){
 		levels_unlocked = PlayerPrefs.GetInt ("levels_unlocked");
 		mission_selected=1 ;
-		int level_temp = levels_unlocked;
-		int mission_l = mission_sel_locking.levels_in_mission;
-		mission_l=20;
 		// Index 0 is never used, so both arrays need at least 21 entries.
-		for (int i = 1; i <=mission_l; i++) {
-			if(i<=level_temp){
+		for (int i = 1; i <=mission_sel_locking.levels_in_mission; i++) {
+			if(i<=levels_unlocked){
 				unlocked_levels[i].SetActive(true);
 				// Only the highest unlocked level gets the unlocked animation.
 				unlocked_levels[levels_unlocked].GetComponentInChildren<Animator>().SetBool("unlocked",true);
@@ -22,7 +19,7 @@ public class level_selection_locking : MonoBehaviour {
 			else{
 				unlocked_levels[i].SetActive(false);
 			}
-			if(i>level_temp){
+			if(i>levels_unlocked){
 				locked_levels[i].SetActive(true);
 			}
 			else{
