@@ -75,7 +75,7 @@ public class zombie_boss_throw : MonoBehaviour {
 			// The Sin term lifts the midpoint of the arc by height. For example, at inc 0.5 the
 			// grenade is 2 units above the straight line.
 			Vector3 v = Vector3.Lerp(startPos, target, inc);
-			v.y += height * Mathf.Sin (inc * 3.1415927f);
+			v.y += height * Mathf.Sin (inc * Mathf.PI);
 			transform.position = v;
 
 			// counter update

@@ -459,6 +459,9 @@ namespace UnityEngine {
 	// maths
 	public static class Mathf {
 
+		// pi as a float
+		public const float PI = MathF.PI;
+
 		// sine of radians
 		public static float Sin(float f) => MathF.Sin(f);
 	}
