@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// jobs 12, 15 and 16: barrels and buildings, grenades, debris
+// barrels and buildings, grenades, debris
 public class explosion_tests : scene_test {
 
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// jobs 1 to 5: the main menu, its links and counts
+// the main menu, its links and counts
 public class main_menu_tests : scene_test {
 
 	// the menu as its scene builds it: camera, panels and the menu script

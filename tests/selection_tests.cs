@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// jobs 6 and 7: level and mission selection
+// level and mission selection
 public class selection_tests : scene_test {
 
 	// that many inactive entries, each with an animator

@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// jobs 8 to 11: enemy weapons, humvees and helis
+// enemy weapons, humvees and helis
 public class vehicle_tests : scene_test {
 
 	// a weapon at a place with a bullet prefab of that speed

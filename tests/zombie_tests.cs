@@ -3,7 +3,7 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// jobs 13 and 14: chasing and acid zombies
+// chasing and acid zombies
 public class zombie_tests : scene_test {
 
 	// acid particles that hear who threw them
