@@ -190,9 +190,6 @@ public class zombie_attacking : MonoBehaviour {
 			
 			// get distance with ray
 			float distance_with_ray = Vector3.Distance(transform.position,target_transform.position);
-			
-			// get distance with destination
-			float distance_with_target = agent.remainingDistance;
 
 			// This check has no effect.
 			if(distance_with_ray <= 15f){
@@ -224,9 +221,6 @@ public class zombie_attacking : MonoBehaviour {
 				
 				// get distance with ray
 				float distance_with_ray = Vector3.Distance(transform.position,target_transform.position);
-				
-				// get distance with destination
-				float distance_with_target = agent.remainingDistance;
 
 				// Straight-line distance is used, so a wall between the zombie and the player does
 				// not stop an attack.
